@@ -1,0 +1,13 @@
+using UnityEngine;
+using Assets.Source.InputControl.Base;
+
+namespace Assets.Source.InputControl.Components
+{
+    public class AccelerometerControls : BaseControlsContainer
+    {
+        public void Awake()
+        {
+            initializeCustomMono();
+        }
+    }
+}

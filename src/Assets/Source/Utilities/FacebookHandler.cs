@@ -1,0 +1,7 @@
+namespace Assets.Source.Utilities {
+    using UnityEngine;
+
+    public class FacebookHandler : MonoBehaviour {
+
+    }
+}
