@@ -639,6 +639,7 @@ namespace Assets.Source.GarageSystem
             PaintPanel.onEnable -= resetSelections;
             WheelsPanel.onEnable -= resetSelections;
             UpgradesPanel.onEnable -= resetSelections;
+            garageMerchant.unsubscribe();
         }
 
         public void singleton()

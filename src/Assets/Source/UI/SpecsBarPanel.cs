@@ -6,7 +6,6 @@ using Assets.Source.UI.Base;
 using UnityEngine;
 using UnityEngine.UI;
 using TrafficRacerUtility;
-using Assets.Source.Cars;
 
 namespace Assets.Source.UI
 {

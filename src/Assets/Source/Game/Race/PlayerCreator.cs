@@ -211,7 +211,7 @@ namespace Assets.Source.Game.Race
 		{
 			string resourceName = creatorModule.bodyResourceName;
 
-			for (ushort i = 0; i < CarsResourcesContainer.instance.carsDataSlots.Count; i++)
+			for (ushort i = 0; i < CarsResourcesContainer.instance.carsDataSlots.Length; i++)
 			{
 				if (CarsResourcesContainer.instance.carsDataSlots[i].carObject.garageCarPrefab.name == resourceName)
 				{
@@ -227,7 +227,7 @@ namespace Assets.Source.Game.Race
 		{
 			string resourceName = creatorModule.wheelResourceName;
 
-			for (ushort i = 0; i < CarsResourcesContainer.instance.wheelsDataSlots.Count; i++)
+			for (ushort i = 0; i < CarsResourcesContainer.instance.wheelsDataSlots.Length; i++)
 			{
 				if (CarsResourcesContainer.instance.wheelsDataSlots[i].wheelObject.garageWheelPrefab.name == resourceName)
 				{
@@ -243,7 +243,7 @@ namespace Assets.Source.Game.Race
 		{
 			string resourceName = creatorModule.paintResourceName;
 
-			for (ushort i = 0; i < CarsResourcesContainer.instance.paintDataSlots.Count; i++)
+			for (ushort i = 0; i < CarsResourcesContainer.instance.paintDataSlots.Length; i++)
 			{
 				if (CarsResourcesContainer.instance.paintDataSlots[i].paintObject.garagePaintPrefab.name == resourceName)
 				{
@@ -259,7 +259,7 @@ namespace Assets.Source.Game.Race
 		{
 			string resourceName = creatorModule.bodyResourceName;
 
-			for (ushort i = 0; i < CarsResourcesContainer.instance.carsDataSlots.Count; i++)
+			for (ushort i = 0; i < CarsResourcesContainer.instance.carsDataSlots.Length; i++)
 			{
 				if (CarsResourcesContainer.instance.carsDataSlots[i].carObject.garageCarPrefab.name == resourceName)
 				{

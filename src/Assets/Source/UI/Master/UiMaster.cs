@@ -3,7 +3,6 @@ using Assets.Source.Utilities;
 using System.Collections.Generic;
 using Assets.Source.UI.Base;
 using Assets.Source.DataControl.UI;
-using Assets.Source.DataControl.Notifications;
 using Assets.Source.GarageSystem;
 using Assets.Source.UI.Components;
 

@@ -1,0 +1,7 @@
+namespace Assets.Source.Game.Components.Base
+{
+	public class ForwardSpawnPoint : BaseSpawnPoint
+	{
+
+	}
+}

@@ -1,0 +1,48 @@
+// Stand-in for the engine's UnityEngine.Events: UnityAction delegates and UnityEvent with runtime listeners.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent
+    {
+        [NonSerialized]
+        private List<UnityAction> _listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            _listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            _listeners.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            _listeners.Clear();
+        }
+
+        // Calls every listener; one that throws is reported as the engine's console does and the rest still run.
+        public void Invoke()
+        {
+            foreach (UnityAction call in _listeners.ToArray())
+            {
+                try
+                {
+                    call();
+                }
+                catch (Exception e)
+                {
+                    Console.Out.WriteLine("Error: " + e);
+                }
+            }
+        }
+    }
+}
