@@ -211,7 +211,7 @@ namespace TrafficRacer.Example
             traffic.carRightTurnLight = Kit.obj("RightTurnLight", car.transform);
 
             traffic.overtakeModule = Kit.obj("OvertakeModule", car.transform);
-            Kit.box(traffic.overtakeModule, new Vector3(0f, 0.75f, 0f), new Vector3(7f, 1.5f, 4.4f), true);
+            Kit.box(traffic.overtakeModule, new Vector3(0f, 0.75f, 0f), new Vector3(9f, 1.5f, 4.4f), true);
             traffic.overtakeModule.AddComponent<OvertakeModule>();
 
             foreach (Vector3 position in new Vector3[] { new Vector3(-0.8f, 0.35f, 1.4f), new Vector3(0.8f, 0.35f, 1.4f), new Vector3(-0.8f, 0.35f, -1.4f), new Vector3(0.8f, 0.35f, -1.4f) })

@@ -36,14 +36,14 @@ namespace TrafficRacer.Example
             tiles.worldATiles = new List<BaseTile> { tile("WorldARoad", prefabs), tile("WorldABridge", prefabs) };
             tiles.worldBTiles = new List<BaseTile> { tile("WorldBRoad", prefabs), tile("WorldBTunnel", prefabs) };
 
-            wall("WallLeft", -9.5f);
-            wall("WallRight", 9.5f);
-            GameObject opposite = Kit.obj("OppositeLanes", null, new Vector3(-4.5f, -0.5f, 0f));
+            wall("WallLeft", -10.5f);
+            wall("WallRight", 10.5f);
+            GameObject opposite = Kit.obj("OppositeLanes", null, new Vector3(-5.75f, -0.5f, 0f));
             opposite.layer = Constants.LAYER_OPP_DIR_NUM;
-            Kit.box(opposite, Vector3.zero, new Vector3(9f, 0.5f, 1000f));
+            Kit.box(opposite, Vector3.zero, new Vector3(8.5f, 0.5f, 1000f));
 
             TrafficMaster traffic = Kit.add<TrafficMaster>("TrafficMaster");
-            foreach (float x in new float[] { -6f, -2f, 2f, 6f })
+            foreach (float x in new float[] { -7.5f, -2.5f, 2.5f, 7.5f })
             {
                 GameObject lane = Kit.obj("SpawnPoint", traffic.transform, new Vector3(x, 0f, 150f));
                 lane.AddComponent<ForwardSpawnPoint>().direction = BaseSpawnPoint.DIRECTION.FORWARD;
@@ -55,9 +55,9 @@ namespace TrafficRacer.Example
             }
             traffic.spawnZone = Kit.add<SpawnZone>("SpawnZone", null, new Vector3(0f, 0f, 150f));
             traffic.spawnZone.gameObject.layer = Constants.LAYER_SPAWN_ZONE_NUM;
-            Kit.box(traffic.spawnZone.gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(18f, 1.5f, 12f), true);
-            Kit.box(Kit.add<DisableTrigger>("DisableTriggerBehind", null, new Vector3(0f, 0f, -30f)).gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(18f, 1.5f, 2f), true);
-            Kit.box(Kit.add<DisableTrigger>("DisableTriggerAhead", null, new Vector3(0f, 0f, 260f)).gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(18f, 1.5f, 2f), true);
+            Kit.box(traffic.spawnZone.gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(20f, 1.5f, 12f), true);
+            Kit.box(Kit.add<DisableTrigger>("DisableTriggerBehind", null, new Vector3(0f, 0f, -30f)).gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(20f, 1.5f, 2f), true);
+            Kit.box(Kit.add<DisableTrigger>("DisableTriggerAhead", null, new Vector3(0f, 0f, 260f)).gameObject, new Vector3(0f, 0.75f, 0f), new Vector3(20f, 1.5f, 2f), true);
 
             GameObject cameraTarget = Kit.obj("CameraTarget", null, new Vector3(0f, 1f, 10f));
             SmoothFollow follow = Kit.add<Camera>("MainCamera", null, new Vector3(0f, 6f, 0f)).gameObject.AddComponent<SmoothFollow>();
