@@ -124,7 +124,7 @@ namespace TrafficRacer.Example
 
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             {
-                Console.WriteLine(text.name + ": " + text.text.Replace("\n", "\\n"));
+                Console.WriteLine(text.name + ": " + text.text.Replace("\n", "\\n") + (text.color == Color.white ? "" : " " + text.color));
             }
             foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
             {
@@ -134,9 +134,21 @@ namespace TrafficRacer.Example
             {
                 Console.WriteLine("[fill] " + image.name + " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             }
+            foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.type != Image.Type.Filled && (i.sprite != null || i.color != Color.white)))
+            {
+                Console.WriteLine("[image] " + image.name + (image.sprite != null ? " " + image.sprite.name : "") + " " + image.color);
+            }
+            foreach (RectTransform rect in UnityEngine.Object.FindObjectsOfType<RectTransform>().Where(r => r.localEulerAngles.z != 0f))
+            {
+                Console.WriteLine("[turn] " + rect.name + " " + rect.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
+            }
             foreach (MeshRenderer mesh in UnityEngine.Object.FindObjectsOfType<MeshRenderer>())
             {
-                Console.WriteLine("[mesh] " + mesh.name + " " + mesh.material.color);
+                Console.WriteLine("[mesh] " + mesh.name + " " + mesh.material.color + " at " + mesh.transform.position);
+            }
+            foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
+            {
+                Console.WriteLine("[camera] " + camera.name + " " + camera.transform.position + " " + camera.transform.eulerAngles + (camera.projectionMatrix.m00 < 0f ? " mirrored" : ""));
             }
         }
     }

@@ -38,10 +38,14 @@ namespace TrafficRacer.Tests
             return output.GetStringBuilder().ToString(start, output.GetStringBuilder().Length - start);
         }
 
-        // Loads a scene the way the loading screens do, after the first frame of loadingMenu
-        // has made the kept-alive objects.
+        // Loads a scene the way the loading screens do, once loadingMenu (which makes the
+        // kept-alive objects) has loaded the menu: its pending load would hold back any other.
         public void enter(string scene)
         {
+            if (Engine.sceneName == Scenes.LOADING_MENU)
+            {
+                run("wait 4.2");
+            }
             SceneManager.LoadScene(scene);
             Engine.frame(Host.FRAME_TIME);
             Engine.frame(Host.FRAME_TIME);

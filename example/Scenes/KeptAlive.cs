@@ -123,6 +123,7 @@ namespace TrafficRacer.Example
             PaintButton paint = button.AddComponent<PaintButton>();
             paint.paintImage = button.GetComponent<Image>();
             paint.lockImage = Kit.image("LockImage", button.transform).gameObject;
+            paint.lockImage.GetComponent<Image>().sprite = Kit.sprite("Lock");
             return button;
         }
 
@@ -133,6 +134,7 @@ namespace TrafficRacer.Example
             wheel.mainImage = button.GetComponent<Image>();
             wheel.overlayImage = Kit.image("OverlayImage", button.transform);
             wheel.lockImage = Kit.image("LockImage", button.transform).gameObject;
+            wheel.lockImage.GetComponent<Image>().sprite = Kit.sprite("Lock");
             return button;
         }
 
@@ -143,6 +145,7 @@ namespace TrafficRacer.Example
             upgrade.mainImage = button.GetComponent<Image>();
             upgrade.overlayImage = Kit.image("OverlayImage", button.transform);
             upgrade.upgradeFullImage = Kit.image("UpgradeFullImage", button.transform);
+            upgrade.upgradeFullImage.sprite = Kit.sprite("UpgradeFull");
             upgrade.upgradeFullImage.gameObject.SetActive(false);
             upgrade.upgradePrice = Kit.text("UpgradePrice", button.transform);
             return button;

@@ -63,7 +63,9 @@ namespace TrafficRacer.Example
             SmoothFollow follow = Kit.add<Camera>("MainCamera", null, new Vector3(0f, 6f, 0f)).gameObject.AddComponent<SmoothFollow>();
             Kit.field(follow, "target", cameraTarget.transform);
             Kit.field(follow, "heightDamping", 2f);
-            Kit.add<Camera>("MirrorCamera", null, new Vector3(0f, 2f, 12f)).gameObject.AddComponent<CameraProjection>();
+            Camera mirror = Kit.add<Camera>("MirrorCamera", null, new Vector3(0f, 2f, 12f));
+            mirror.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+            mirror.gameObject.AddComponent<CameraProjection>();
 
             raceUi(scenes);
         }

@@ -75,7 +75,7 @@ namespace Assets.Source.UI
         {
             if (currentSoundFxVolume > 0)
             {
-                SettingsDataContainer.instance.soundEffectsVolume -= soundIncrementValue;
+                SettingsDataContainer.instance.soundEffectsVolume = Mathf.Max(0f, SettingsDataContainer.instance.soundEffectsVolume - soundIncrementValue);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Assets.Source.UI
         {
             if (currentMusicVolume > 0)
             {
-                SettingsDataContainer.instance.musicVolume -= soundIncrementValue;
+                SettingsDataContainer.instance.musicVolume = Mathf.Max(0f, SettingsDataContainer.instance.musicVolume - soundIncrementValue);
             }
         }
 

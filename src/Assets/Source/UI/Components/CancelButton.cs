@@ -16,6 +16,8 @@ namespace Assets.Source.UI.Components
 
 		private void cancel()
 		{
+			Audio.Components.AudioObject.instance.playClickSound();
+
 			if (onCancelClose != null)
 			{
 				onCancelClose(null);

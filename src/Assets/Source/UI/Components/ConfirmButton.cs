@@ -16,6 +16,8 @@ namespace Assets.Source.UI.Components
 
 		private void confirm()
 		{
+			Audio.Components.AudioObject.instance.playClickSound();
+
 			if (onConfirmAddCash != null)
 			{
 				onConfirmAddCash(null);
