@@ -195,13 +195,14 @@ namespace TrafficRacer.Example
             return slot;
         }
 
-        // A traffic car: trigger box and rigidbody on the traffic layer, lights, the overtake
-        // module beside it, wheels.
+        // A traffic car: its body, trigger box and rigidbody on the traffic layer, lights, the
+        // overtake module beside it, wheels.
         private static TrafficCar trafficCar(string name, Transform prefabs, float drivingSpeed)
         {
             GameObject car = Kit.obj(name, prefabs);
             car.layer = Constants.LAYER_TRAFFIC_NUM;
             car.tag = Constants.TAG_TRAFFIC_CAR;
+            car.AddComponent<MeshRenderer>();
             Kit.box(car, new Vector3(0f, 0.75f, 0f), new Vector3(2f, 1.5f, 4.4f));
             car.AddComponent<Rigidbody>();
 

@@ -73,6 +73,7 @@ namespace TrafficRacer.Example
         private static BaseTile tile(string name, Transform prefabs)
         {
             RoadTile tile = Kit.add<RoadTile>(name, prefabs);
+            tile.gameObject.AddComponent<MeshRenderer>();
             tile.tileConnectionPoint = Kit.obj("ConnectionPoint", tile.transform, new Vector3(0f, 0f, TILE_LENGTH)).transform;
             tile.edgePoint = Kit.obj("EdgePoint", tile.transform, new Vector3(0f, 0f, TILE_LENGTH)).transform;
             return tile;

@@ -168,6 +168,7 @@ namespace Assets.Source.Game.Race
 					trafficCarObject.GetComponent<BoxCollider>().enabled = true;
 				}
 
+				trafficCarObject.GetComponent<TrafficCar>().isCarAlive = true;
 				_resetPosition = spawnPoints[spawnPointIndex].position;
 				trafficCarObject.GetComponent<TrafficCar>().setSpawnReference(spawnPoints[spawnPointIndex]);
 				trafficCarObject.transform.position = _resetPosition;
