@@ -15,11 +15,6 @@ namespace UnityEngine
 
         public static string persistentDataPath { get; set; } = Directory.GetCurrentDirectory();
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
         public static void Quit()
         {
             if (!Engine.isRunning)
@@ -36,7 +31,7 @@ namespace UnityEngine
             Engine.isRunning = false;
         }
 
-        public static void CaptureScreenshot(string filename, int superSize = 0)
+        public static void CaptureScreenshot(string filename, int superSize)
         {
             File.WriteAllBytes(filename, blankPng);
         }

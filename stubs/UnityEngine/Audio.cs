@@ -11,9 +11,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        [NonSerialized]
-        bool playing;
-
         public AudioClip clip { get; set; }
 
         public float volume { get; set; } = 1f;
@@ -22,11 +19,6 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
             if (!isActiveAndEnabled)
@@ -34,18 +26,7 @@ namespace UnityEngine
                 Debug.LogWarning("Can not play a disabled audio source");
                 return;
             }
-            playing = clip != null;
             sound(clip, volume);
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)

@@ -1,5 +1,4 @@
 // Stand-in for the engine's Component, Behaviour and MonoBehaviour (scripts and their coroutines).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -16,7 +15,6 @@ namespace UnityEngine
         public string tag
         {
             get { return gameObject.tag; }
-            set { gameObject.tag = value; }
         }
 
         public override string name
@@ -30,40 +28,9 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObject.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; !(t is null); t = t.parentTransform)
-            {
-                if (t == transform || t.gameObject.activeInHierarchy)
-                {
-                    T found = t.gameObject.GetComponent<T>();
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return default;
         }
     }
 
@@ -107,11 +74,6 @@ namespace UnityEngine
                 return null;
             }
             return Engine.startCoroutine(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.stopCoroutines(this);
         }
     }
 }

@@ -20,10 +20,6 @@ namespace UnityEngine
             Console.Out.WriteLine("Error: " + text(message));
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
         {
         }

@@ -94,7 +94,6 @@ namespace UnityEngine
                     destroyNow(go);
                 }
                 build(load.sceneName);
-                load.progress = 1f;
                 load.isDone = true;
             }
 

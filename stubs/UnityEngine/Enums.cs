@@ -3,10 +3,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Return = 13
     }
 
     public enum Space

@@ -22,6 +22,5 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public Vector2 position { get; set; }
     }
 }

@@ -14,10 +14,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -79,30 +75,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            collect(this, includeInactive, found);
-            return found.ToArray();
-        }
-
-        void collect<T>(GameObject go, bool includeInactive, List<T> found)
-        {
-            found.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.transform.children)
-            {
-                if (includeInactive || child.gameObject.activeInHierarchy)
-                {
-                    collect(child.gameObject, includeInactive, found);
-                }
-            }
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -120,12 +92,10 @@ namespace UnityEngine
             }
             foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type type in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+                Type type = required.m_Type0;
+                if (!type.IsAbstract && GetComponent(type) == null)
                 {
-                    if (type != null && !type.IsAbstract && GetComponent(type) == null)
-                    {
-                        AddComponent(type);
-                    }
+                    AddComponent(type);
                 }
             }
             Component made = attach(componentType);

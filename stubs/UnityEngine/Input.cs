@@ -43,11 +43,6 @@ namespace UnityEngine
             return button == 0 && mouseHeld;
         }
 
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && !mouseHeld && mouseWasHeld;
-        }
-
         internal static void beginFrame()
         {
             down.UnionWith(pressed);

@@ -10,19 +10,6 @@ namespace UnityEngine
         public float m20, m21, m22, m23;
         public float m30, m31, m32, m33;
 
-        public static Matrix4x4 identity
-        {
-            get
-            {
-                Matrix4x4 m = new Matrix4x4();
-                m.m00 = 1f;
-                m.m11 = 1f;
-                m.m22 = 1f;
-                m.m33 = 1f;
-                return m;
-            }
-        }
-
         public static Matrix4x4 Scale(Vector3 vector)
         {
             Matrix4x4 m = new Matrix4x4();
@@ -70,16 +57,6 @@ namespace UnityEngine
             r.m32 = a.m30 * b.m02 + a.m31 * b.m12 + a.m32 * b.m22 + a.m33 * b.m32;
             r.m33 = a.m30 * b.m03 + a.m31 * b.m13 + a.m32 * b.m23 + a.m33 * b.m33;
             return r;
-        }
-
-        // Transforms a point, with the perspective divide.
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            float px = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-            float py = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-            float pz = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-            float pw = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            return new Vector3(px / pw, py / pw, pz / pw);
         }
     }
 }

@@ -58,14 +58,9 @@ namespace UnityEngine
             return destroyed ? "null" : name + " (" + GetType().FullName + ")";
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return instantiate(original, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return instantiate(original, (position, rotation));
+            return instantiate(original, position, rotation);
         }
 
         public static void Destroy(Object obj)
@@ -109,7 +104,7 @@ namespace UnityEngine
 
         // ---- copying (Instantiate) ----
 
-        static T instantiate<T>(T original, (Vector3 position, Quaternion rotation)? place) where T : Object
+        static T instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             if (!original)
             {
@@ -128,16 +123,8 @@ namespace UnityEngine
             var pairs = new List<(Component from, Component to)>();
             GameObject copy = copyObject(sourceObject, null, map, pairs);
             copy.name = sourceObject.name + "(Clone)";
-            if (place.HasValue)
-            {
-                copy.transform.position = place.Value.position;
-                copy.transform.rotation = place.Value.rotation;
-            }
-            else
-            {
-                copy.transform.position = sourceObject.transform.position;
-                copy.transform.rotation = sourceObject.transform.rotation;
-            }
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (var (from, to) in pairs)
             {
                 copyFields(from, to, map);

@@ -87,35 +87,25 @@ namespace UnityEngine
 
     public class WheelCollider : Collider
     {
-        public float radius { get; set; } = 0.5f;
+        public float radius { get; } = 0.5f;
 
-        public float rpm { get; internal set; }
+        public float rpm { get; }
     }
 
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
-        FreezePositionX = 2,
         FreezePositionY = 4,
-        FreezePositionZ = 8,
-        FreezeRotationX = 16,
-        FreezeRotationY = 32,
-        FreezeRotationZ = 64,
-        FreezePosition = 14,
-        FreezeRotation = 112,
-        FreezeAll = 126
+        FreezeRotation = 112
     }
 
     public class Rigidbody : Component
     {
         public bool useGravity { get; set; } = true;
 
-        public bool isKinematic { get; set; }
-
         public RigidbodyConstraints constraints { get; set; }
 
-        public Vector3 velocity { get; set; }
+        public Vector3 velocity { get; }
 
         public float mass { get; set; } = 1f;
     }
@@ -125,25 +115,18 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
 
         public float distance { get; internal set; }
-
-        public Collider collider { get; internal set; }
-
-        public Transform transform
-        {
-            get { return collider?.transform; }
-        }
     }
 
     public static class Physics
     {
         static Dictionary<(int, int), (Collider a, Collider b)> touching = new Dictionary<(int, int), (Collider, Collider)>();
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -5)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -5)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default;
             Vector3 dir = direction.normalized;
@@ -153,13 +136,13 @@ namespace UnityEngine
                 if (hit(box.bounds, origin, dir, out float distance) && distance <= maxDistance && (!found || distance < hitInfo.distance))
                 {
                     found = true;
-                    hitInfo = new RaycastHit { point = origin + dir * distance, distance = distance, collider = box };
+                    hitInfo = new RaycastHit { point = origin + dir * distance, distance = distance };
                 }
             }
             return found;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             return live().Where(c => inMask(c, layerMask) && touchesSphere(c.bounds, position, radius)).ToArray();
         }

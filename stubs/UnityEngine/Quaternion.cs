@@ -131,18 +131,6 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-            float absDot = Math.Min(Math.Abs(dot), 1f);
-            return absDot > 1f - 1E-06f ? 0f : (float)(Math.Acos(absDot) * 2.0 * (180.0 / Math.PI));
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
-        }
-
         // The rotation whose forward (z) axis is `forward` and whose up axis leans to `upwards`.
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {

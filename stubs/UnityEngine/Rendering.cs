@@ -1,6 +1,5 @@
 // Stand-in for the engine's rendering side: cameras, renderers with their materials, quality level.
 // Nothing is drawn.
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,8 +26,6 @@ namespace UnityEngine
     {
         Material ownMaterial;
 
-        public bool enabled { get; set; } = true;
-
         // Each renderer gets its own material: made on first use, or copied from a shared one.
         public Material material
         {
@@ -44,14 +41,6 @@ namespace UnityEngine
                 }
                 return ownMaterial;
             }
-            set
-            {
-                ownMaterial = value;
-                if (!(value is null))
-                {
-                    value.owner = this;
-                }
-            }
         }
     }
 
@@ -63,20 +52,12 @@ namespace UnityEngine
     {
         Matrix4x4? customProjection;
 
-        public float fieldOfView { get; set; } = 60f;
+        public float fieldOfView { get; } = 60f;
 
         public Matrix4x4 projectionMatrix
         {
             get { return customProjection ?? Matrix4x4.Perspective(fieldOfView, 16f / 9f, 0.3f, 1000f); }
             set { customProjection = value; }
-        }
-
-        public static Camera main
-        {
-            get
-            {
-                return Engine.components.OfType<Camera>().FirstOrDefault(c => !c.destroyed && c.isActiveAndEnabled && c.tag == "MainCamera");
-            }
         }
     }
 
@@ -89,7 +70,7 @@ namespace UnityEngine
             return level;
         }
 
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges)
         {
             level = index;
         }

@@ -3,11 +3,6 @@
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName)
@@ -25,11 +20,6 @@ namespace UnityEngine.SceneManagement
             var load = new AsyncOperation { sceneName = sceneName };
             Engine.sceneLoads.Add(load);
             return load;
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Engine.sceneName };
         }
     }
 }

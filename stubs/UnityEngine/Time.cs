@@ -7,20 +7,12 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime { get; private set; }
-
-        public static float time
-        {
-            get { return (float)preciseTime; }
-        }
-
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
 
         internal static void advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             preciseTime += deltaTime;
             frameCount++;

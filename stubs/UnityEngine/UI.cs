@@ -20,7 +20,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -28,24 +27,18 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
-            Tiled,
             Filled
         }
 
         public enum FillMethod
         {
-            Horizontal,
-            Vertical,
-            Radial90,
-            Radial180,
-            Radial360
+            Horizontal
         }
 
         public Sprite sprite;
         public Type type = Type.Simple;
-        public FillMethod fillMethod = FillMethod.Radial360;
-        public bool fillClockwise = true;
+        public FillMethod fillMethod;
+        public bool fillClockwise;
 
         [SerializeField]
         private float _fillAmount = 1f;
@@ -65,29 +58,13 @@ namespace UnityEngine.UI
         public Color pressedColor;
         public Color disabledColor;
         public float colorMultiplier;
-        public float fadeDuration;
-
-        public static ColorBlock defaultColorBlock
-        {
-            get
-            {
-                ColorBlock block = new ColorBlock();
-                block.normalColor = new Color(1f, 1f, 1f, 1f);
-                block.highlightedColor = new Color(0.9607843f, 0.9607843f, 0.9607843f, 1f);
-                block.pressedColor = new Color(0.78431374f, 0.78431374f, 0.78431374f, 1f);
-                block.disabledColor = new Color(0.78431374f, 0.78431374f, 0.78431374f, 0.5019608f);
-                block.colorMultiplier = 1f;
-                block.fadeDuration = 0.1f;
-                return block;
-            }
-        }
     }
 
     [RequireComponent(typeof(RectTransform))]
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
-        public ColorBlock colors = ColorBlock.defaultColorBlock;
+        public ColorBlock colors;
     }
 
     public class Button : Selectable, IPointerClickHandler

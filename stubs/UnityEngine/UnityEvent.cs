@@ -6,8 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     [Serializable]
     public class UnityEvent
     {
@@ -17,16 +15,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             _listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
         }
 
         // Calls every listener; one that throws is reported as the engine's console does and the rest still run.
