@@ -144,7 +144,7 @@ namespace TrafficRacer.Example
             }
             foreach (MeshRenderer mesh in UnityEngine.Object.FindObjectsOfType<MeshRenderer>())
             {
-                Console.WriteLine("[mesh] " + mesh.name + " " + mesh.material.color + " at " + mesh.transform.position);
+                Console.WriteLine("[mesh] " + mesh.name + " " + mesh.material.color + " at " + mesh.transform.position + " turned " + mesh.transform.eulerAngles);
             }
             foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
             {
