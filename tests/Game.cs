@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets.Source.DataControl.GameData;
+using Assets.Source.Game.Race;
+using Assets.Source.Vehicles.Base;
 using TrafficRacer.Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -49,6 +52,39 @@ namespace TrafficRacer.Tests
             SceneManager.LoadScene(scene);
             Engine.frame(Host.FRAME_TIME);
             Engine.frame(Host.FRAME_TIME);
+        }
+
+        // Reaches the race as a player does: the menu (its clicks first), the garage (its clicks
+        // before Play), then the loading screen until the race runs. Traffic spawns from that real
+        // speed (1000: none but the cars a test puts).
+        public BasePlayerCar race(string[] menu = null, string[] garage = null, float spawnSpeed = 1000f)
+        {
+            if (Engine.sceneName == Scenes.LOADING_MENU)
+            {
+                run("wait 4.2");
+            }
+            run(menu ?? new string[0]);
+            GameDataContainer.instance.startSpawnSpeed = spawnSpeed;
+            run("click GarageButton", "wait 4.5");
+            run(garage ?? new string[0]);
+            UnityEngine.Random.InitState(7);
+            run("click PlayButton");
+            for (int i = 0; i < 150 && Engine.sceneName != "race"; i++)
+            {
+                Engine.frame(Host.FRAME_TIME);
+            }
+            Assert.Equal("race", Engine.sceneName);
+            frames(2);
+            return RaceMaster.instance.playerCarReference;
+        }
+
+        public static void frames(int n, Action check = null)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Engine.frame(Host.FRAME_TIME);
+                check?.Invoke();
+            }
         }
 
         public static T find<T>(string name = null) where T : Component

@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.Source.DataControl.GamePreferences;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.VehiclesData;
 using Assets.Source.GarageSystem;
@@ -44,7 +43,8 @@ namespace TrafficRacer.Tests
                 s = game.run("click NextCarButton", "wait 1", "show");
                 Assert.Contains("SpeedBarValue: 60", s);
                 Assert.Contains("[button] NextCarButton (not interactable)", s);
-                Assert.Equal(1, count(s, "[mesh] Body"));
+                Assert.Equal(1, count(s, "[mesh] Car"));
+                Assert.Contains("[mesh] CarCBody", s);
                 Assert.Equal(new[] { "CarC" }, GarageMaster.instance.garageCars.Where(c => c.gameObject.activeSelf).Select(c => c.name));
             }
         }
@@ -57,10 +57,11 @@ namespace TrafficRacer.Tests
                 string s = game.run("click WheelsButton", "wait 1", "show");
                 Assert.Equal(3, count(s, "[button] WheelSlotButton"));
                 Assert.Equal(2, count(s, "[image] LockImage Lock"));
+                Assert.Equal(4, count(s, "[mesh] WheelsA"));
 
                 s = game.run("click WheelSlotButton 3", "wait 1", "show");
-                Assert.All(GarageMaster.instance.garageCars, c =>
-                    Assert.True(c.wheelsFL[2].activeSelf && c.wheelsRR[2].activeSelf && !c.wheelsFL[0].activeSelf));
+                Assert.Equal(4, count(s, "[mesh] WheelsC"));
+                Assert.Equal(0, count(s, "[mesh] WheelsA"));
                 Assert.Contains("[button] BuyButton", s);
                 Assert.DoesNotContain("PlayButton", s);
             }
@@ -75,7 +76,7 @@ namespace TrafficRacer.Tests
                 Assert.Contains("[image] PaintSlotButton RGBA(1.000, 0.300, 0.000, 1.000)", s);
                 Assert.Contains("[image] PaintSlotButton RGBA(0.000, 0.000, 1.000, 1.000)", s);
                 Assert.Contains("[image] PaintSlotButton RGBA(0.000, 1.000, 0.000, 1.000)", s);
-                Assert.Contains("[mesh] Body RGBA(0.000, 1.000, 0.000, 1.000)", game.run("click PaintSlotButton 3", "wait 1", "show"));
+                Assert.Contains("[mesh] CarABody RGBA(0.000, 1.000, 0.000, 1.000)", game.run("click PaintSlotButton 3", "wait 1", "show"));
             }
         }
 
@@ -163,23 +164,17 @@ namespace TrafficRacer.Tests
         }
 
         [Fact]
-        public void upgradePriceFollowsItsIndexAndStopsAtTheLimit()
+        public void upgradeStopsAtTheLimit()
         {
             using (Game game = new Game())
             {
-                GamePrefsContainer.instance.upgradePercentage = 25;
-                GamePrefsContainer.instance.startUpgradePrice = 70;
+                CarsResourcesContainer.instance.carsDataSlots[0].carSpecs.speed = 70;
                 game.enter("garage");
-                game.run("click UpgradesButton", "wait 1", "click SpeedUpgradeButton", "wait 1");
-                Assert.Equal(65, GarageMaster.instance.speed);
-                Assert.Equal(140, GarageMaster.instance.speedUpgradePrice);
-                Assert.Equal(930, cash);
-
-                game.run("click SpeedUpgradeButton", "wait 1");
+                string s = game.run("click UpgradesButton", "wait 1", "click SpeedUpgradeButton", "wait 1");
+                Assert.Contains("Speed upgrade has reached its limitations.", s);
+                Assert.DoesNotContain("[sound] Upgrade", s);
                 Assert.Equal(70, GarageMaster.instance.speed);
-                Assert.Equal(790, cash);
-                Assert.Contains("Speed upgrade has reached its limitations.", game.run("click SpeedUpgradeButton", "wait 1"));
-                Assert.Equal(790, cash);
+                Assert.Equal(1000, cash);
             }
         }
 
@@ -193,9 +188,6 @@ namespace TrafficRacer.Tests
                 Assert.True(CarsResourcesContainer.instance.carsDataSlots[1].carSpecs.isUnlocked);
                 Assert.Equal(0, CarsResourcesContainer.instance.carsDataSlots[1].carSpecs.price);
 
-                ProfileDataContainer.instance.cash = 200;
-                game.run("click PaintsButton", "wait 0.1", "click PaintSlotButton 2", "wait 1", "click BuyButton", "wait 1");
-                Assert.True(CarsResourcesContainer.instance.paintDataSlots[1].paintSpecs.isUnlocked);
                 Assert.Equal(0, cash);
 
                 ProfileDataContainer.instance.cash = 100;

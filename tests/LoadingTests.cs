@@ -12,13 +12,12 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                game.run("wait 4.1");
-                foreach ((string button, string scene) in new[] { ("GarageButton", "Garage"), ("PlayButton", "Race") })
+                foreach ((string command, string scene, bool ad) in new[] { ("wait 0", "Menu", false), ("click GarageButton", "Garage", false), ("click MenuButton", "Menu", true), ("click GarageButton", "Garage", false), ("click PlayButton", "Race", true) })
                 {
-                    game.run("click " + button, "wait 3.9");
-                    Assert.Equal("loading" + scene, Engine.sceneName);
-                    game.run("wait 0.3");
-                    Assert.Equal(scene.ToLower(), Engine.sceneName);
+                    string shown = game.run(command, "wait 3.9", "show");
+                    Assert.Equal(ad, shown.Contains("[ad] interstitial"));
+                    Assert.Contains("scene: loading" + scene, shown);
+                    Assert.Contains("scene: " + scene.ToLower(), game.run("wait 0.3", "show"));
                 }
             }
         }

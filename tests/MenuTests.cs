@@ -58,27 +58,11 @@ namespace TrafficRacer.Tests
                 {
                     game.run("click SoundDownButton", "wait 0.1");
                 }
-                Assert.Contains("[sound] Click 0.00", game.run("click SoundDownButton"));
+                game.run("click SoundUpButton");
+                Assert.Contains("[sound] Click 0.10", game.run("click SoundUpButton"));
 
                 Assert.Contains("ControlsText: TILT", game.run("click ControlsButton", "wait 0.1", "show"));
                 Assert.Contains("ControlsText: BUTTONS", game.run("click ControlsButton", "wait 0.1", "show"));
-            }
-        }
-
-        [Fact]
-        public void buttonsLeadFromMenuToGarageToRace()
-        {
-            using (Game game = new Game())
-            {
-                game.run("wait 4.1");
-                Assert.Contains("scene: garage", game.run("click GarageButton", "wait 4.5", "show"));
-                string s = game.run("click MenuButton", "wait 5", "show");
-                Assert.Contains("[ad] interstitial", s);
-                Assert.Contains("scene: menu", s);
-
-                s = game.run("click GarageButton", "wait 4.5", "click PlayButton", "wait 4.5", "show");
-                Assert.Contains("[ad] interstitial", s);
-                Assert.Contains("scene: race", s);
             }
         }
     }

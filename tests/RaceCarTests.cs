@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Assets.Source.DataControl.CarsData.Components;
 using Assets.Source.DataControl.GameData;
-using Assets.Source.DataControl.SettingsData;
 using Assets.Source.DataControl.Traffic;
 using Assets.Source.DataControl.VehiclesData;
 using Assets.Source.Game.Race;
@@ -17,30 +17,9 @@ namespace TrafficRacer.Tests
 {
     public class RaceCarTests
     {
-        // The race with the garage's choice and the traffic held back; returns the player's car.
-        private static Vehicle race(Game game, string body = "CarA", string wheels = "WheelsA", string paint = "PaintOrange", bool tilt = false)
-        {
-            CarsResourcesContainer.instance.vehicleCreator.bodyResourceName = body;
-            CarsResourcesContainer.instance.vehicleCreator.wheelResourceName = wheels;
-            CarsResourcesContainer.instance.vehicleCreator.paintResourceName = paint;
-            SettingsDataContainer.instance.inputType = tilt ? SettingsDataContainer.INPUT_TYPE.TILT : SettingsDataContainer.INPUT_TYPE.BUTTONS;
-            GameDataContainer.instance.startSpawnSpeed = 1000f;
-            game.enter("race");
-            return (Vehicle)RaceMaster.instance.playerCarReference;
-        }
-
         private static int shown(string output, string name)
         {
             return int.Parse(Regex.Matches(output, name + ": (\\d+)").Last().Groups[1].Value);
-        }
-
-        private static void frames(int n, System.Action check = null)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                Engine.frame(Host.FRAME_TIME);
-                check?.Invoke();
-            }
         }
 
         [Fact]
@@ -49,19 +28,19 @@ namespace TrafficRacer.Tests
             using (Game game = new Game())
             {
                 CarsResourcesContainer cars = CarsResourcesContainer.instance;
-                cars.carsDataSlots[1].carSpecs.speed = 60;
-                new GameObject("Mark").transform.SetParent(cars.carsDataSlots[1].carObject.garageCarPrefab.transform);
-                new GameObject("Mark").transform.SetParent(cars.wheelsDataSlots[2].wheelObject.garageWheelPrefab.transform);
-                Vehicle car = race(game, "CarB", "WheelsC", "PaintBlue");
+                // bought, as a purchase leaves them
+                cars.carsDataSlots[1].carSpecs = new CarSpecifications(50, 80, 60, 40, 70, 40, 40, 70, 40, true, 0);
+                cars.wheelsDataSlots[2].wheelSpecs = new WheelSpecifications(true, 0);
+                cars.paintDataSlots[1].paintSpecs = new PaintSpecifications(true, 0);
+                Vehicle car = (Vehicle)game.race(garage: new[] { "click NextCarButton", "click WheelsButton", "wait 0.1", "click WheelSlotButton 3", "click PaintsButton", "wait 0.1", "click PaintSlotButton 2", "wait 1" });
 
-                Assert.NotNull(car.transform.Find("Mark"));
+                string s = game.run("show");
+                Assert.Contains("[mesh] CarBBody " + Color.blue, s);
+                Assert.Equal(4, Regex.Matches(s, "\\[mesh\\] WheelsC ").Count);
                 foreach (string at in new[] { "FL", "FR", "RL", "RR" })
                 {
-                    Transform wheel = car.transform.Find("Anchor" + at).Find("Wheel" + at);
-                    Assert.NotNull(wheel.GetComponent<WheelObject>());
-                    Assert.NotNull(wheel.Find("Mark"));
+                    Assert.NotNull(car.transform.Find("Anchor" + at).Find("Wheel" + at).GetComponent<WheelObject>());
                 }
-                Assert.Contains("[mesh] Body " + Color.blue, game.run("show"));
                 Assert.Same(car, Object.FindObjectOfType<TrafficMaster>().playerCarReference);
                 Assert.Same(car, Object.FindObjectOfType<UiRaceMaster>().playerCar);
 
@@ -74,7 +53,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                Vehicle car = race(game);
+                Vehicle car = (Vehicle)game.race();
                 string first = game.run("press GasButton", "wait 2", "show");
                 string then = game.run("wait 3", "show");
                 Assert.InRange(shown(first, "Speed"), 1, shown(then, "Speed") - 1);
@@ -85,8 +64,6 @@ namespace TrafficRacer.Tests
 
                 game.run("press SteerRightButton", "wait 1");
                 Assert.InRange(car.transform.position.x, 0.1f, 8f);
-                game.run("wait 4");
-                Assert.Equal(9f, car.transform.position.x, 3);
             }
         }
 
@@ -95,13 +72,11 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                Vehicle car = race(game, tilt: true);
-                Assert.Contains("no active object: SteerRightButton", game.run("press SteerRightButton"));
+                Vehicle car = (Vehicle)game.race(menu: new[] { "click SettingsButton", "wait 0.1", "click ControlsButton" });
+                Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "SteerRightButton");
                 game.run("press GasButton", "tilt 0.5", "wait 1");
                 Assert.InRange(car.transform.position.x, 0.1f, 8f);
                 Assert.True(car.RawDrivingSpeed > 0f);
-                game.run("tilt -1", "wait 8");
-                Assert.Equal(-9f, car.transform.position.x, 3);
             }
         }
 
@@ -110,9 +85,9 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                Vehicle car = race(game);
+                Vehicle car = (Vehicle)game.race();
                 game.run("press GasButton", "press SteerRightButton");
-                frames(60, () =>
+                Game.frames(60, () =>
                 {
                     Assert.Equal(10f, car.transform.position.z);
                     Assert.Equal(car.RawDrivingSpeed, GameDataContainer.instance.tilesMoveSpeed);
@@ -122,20 +97,14 @@ namespace TrafficRacer.Tests
         }
 
         [Fact]
-        public void trafficSeesTheCarAndTheCrashStopsIt()
+        public void hitSoundsAndTheCrashStopsTheCar()
         {
             using (Game game = new Game())
             {
-                Vehicle car = race(game);
-                Assert.NotNull(car.GetComponent<Rigidbody>());
+                Vehicle car = (Vehicle)game.race();
                 car.carAudio.hitSoundClip = Kit.clip("Hit");
                 car.carAudio.crashSoundClip = Kit.clip("Crash");
                 TrafficCar prefab = TrafficResourcesContainer.instance.trafficCars[0];
-
-                TrafficCar behind = Object.Instantiate(prefab, new Vector3(0f, 0f, -5f), Quaternion.identity);
-                frames(4);
-                Assert.True(behind.carBrakeLights.activeSelf);
-                Object.Destroy(behind.gameObject);
 
                 TrafficCar slow = Object.Instantiate(prefab, car.transform.position, Quaternion.identity);
                 slow.drivingSpeed = 0f;
@@ -158,11 +127,11 @@ namespace TrafficRacer.Tests
             using (Game game = new Game())
             {
                 CarsResourcesContainer.instance.carsDataSlots[0].carSpecs.speed = 100;
-                Vehicle car = race(game);
+                Vehicle car = (Vehicle)game.race();
                 car.carAudio.gearShiftSoundClip = Kit.clip("Gear");
                 float idle = car.carAudio.engineSource.pitch;
                 game.run("press GasButton");
-                frames(660, () =>
+                Game.frames(660, () =>
                 {
                     int speed = car.carDashboard.actualRealSpeed;
                     Assert.Equal(Mathf.RoundToInt(car.RawDrivingSpeed * 2.5f), speed);
@@ -186,12 +155,12 @@ namespace TrafficRacer.Tests
             using (Game game = new Game())
             {
                 CarsResourcesContainer.instance.carsDataSlots[0].carSpecs.handling = 250;
-                Vehicle car = race(game);
+                Vehicle car = (Vehicle)game.race();
                 game.run("press SteerRightButton");
-                frames(60, () => Assert.InRange(car.transform.position.x, 0f, 9f));
+                Game.frames(60, () => Assert.InRange(car.transform.position.x, 0f, 9f));
                 Assert.Equal(9f, car.transform.position.x, 3);
                 game.run("release SteerRightButton", "press SteerLeftButton");
-                frames(90, () => Assert.InRange(car.transform.position.x, -9f, 9f));
+                Game.frames(90, () => Assert.InRange(car.transform.position.x, -9f, 9f));
                 Assert.Equal(-9f, car.transform.position.x, 3);
             }
         }

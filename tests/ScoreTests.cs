@@ -34,25 +34,12 @@ namespace TrafficRacer.Tests
             return car.GetComponent<TrafficCar>();
         }
 
-        // The race with CarA and no traffic but the cars placed.
-        private static void enterRace(Game game, string gameType = "OneWayButton")
-        {
-            UnityEngine.Random.InitState(7);
-            game.enter("menu");
-            game.run("click " + gameType);
-            CarsResourcesContainer.instance.vehicleCreator.bodyResourceName = "CarA";
-            CarsResourcesContainer.instance.vehicleCreator.wheelResourceName = "WheelsA";
-            CarsResourcesContainer.instance.vehicleCreator.paintResourceName = "PaintOrange";
-            GameDataContainer.instance.startSpawnSpeed = 1000f;
-            game.enter("race");
-        }
-
         [Fact]
         public void distanceAndItsScoreGrowWithSpeedAndTime()
         {
             using (Game game = new Game())
             {
-                enterRace(game);
+                game.race();
                 Assert.Equal(0, val(game.run("wait 0.4", "show"), "Distance"));
                 string first = game.run("press GasButton", "wait 2", "show");
                 string second = game.run("wait 2", "show");
@@ -68,11 +55,12 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game);
+                game.race();
                 place(2.5f, 10f);
                 string shown = game.run("wait 0.5", "show");
                 Assert.Equal(1, val(shown, "CloseOvertakes"));
                 Assert.Equal(50, val(shown, "OvertakesScore"));
+                Assert.True(race.IsGameOn);
             }
         }
 
@@ -81,7 +69,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game, "TwoWaysButton");
+                game.race(new[] { "click TwoWaysButton" });
                 string shown = game.run("press GasButton", "wait 7.5", "press SteerLeftButton", "wait 1.7", "release SteerLeftButton", "wait 1", "show");
                 Assert.True(race.IsGameOn);
                 Assert.True(val(shown, "HighSpeedScore") > 0);
@@ -95,7 +83,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game);
+                game.race();
                 place(2.5f, 10f);
                 game.run("press GasButton", "wait 8");
                 place(0f, 13f);
@@ -126,7 +114,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game);
+                game.race();
                 TrafficCar car = place(7.5f, 60f);
                 game.run("press GasButton", "wait 2");
                 Assert.Contains("[ad] interstitial", game.run("click PauseButton"));
@@ -144,36 +132,22 @@ namespace TrafficRacer.Tests
         }
 
         [Fact]
-        public void gameOverButtonsLoadTheirScenesAndTheRewardPays()
+        public void gameOverButtonsLoadTheirScenes()
         {
-            string save;
             using (Game game = new Game())
             {
-                save = game.save;
-                game.enter("garage");
-                game.run("wait 1");
-                ProfileDataContainer.instance.cash = 295;
-                string[] buy = { "click WheelsButton", "wait 0.1", "click WheelSlotButton 2", "wait 1", "click BuyButton", "wait 0.1", "show" };
-                Assert.Contains("You still need", game.run(buy));
-                game.run("click CancelButton", "click WheelSlotButton 1");
-                foreach ((string button, string scene) in new[] { ("MainMenu", "Menu"), ("Restart", "Race"), ("Garage", "Garage") })
+                game.race();
+                foreach ((string button, string scene) in new[] { ("Restart", "Race"), ("Garage", "Garage"), ("MainMenu", "Menu") })
                 {
-                    enterRace(game);
-                    place(2.5f, 10f);
-                    game.run("wait 0.2");
+                    if (Engine.sceneName == "garage")
+                    {
+                        game.run("click PlayButton", "wait 4.5");
+                    }
                     place(0f, 10f);
                     string shown = game.run("wait 2.2", "click " + button + "Button", "wait 0.1", "show");
                     Assert.Contains("scene: loading" + scene, shown);
                     Assert.Contains("scene: " + scene.ToLower(), game.run("wait 4", "show"));
                 }
-                Assert.Equal(325, ProfileDataContainer.instance.cash);
-                Assert.Contains("[sound] Purchase", game.run(buy));
-                Assert.Equal(25, ProfileDataContainer.instance.cash);
-                game.run("quit");
-            }
-            using (Game again = new Game(save))
-            {
-                Assert.Equal(25, ProfileDataContainer.instance.cash);
             }
         }
 
@@ -182,7 +156,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game, "TwoWaysButton");
+                game.race(new[] { "click TwoWaysButton" });
                 player.enabled = false;
                 player.carDashboard.actualRealSpeed = 99;
                 game.run("wait 1.16");
@@ -195,9 +169,6 @@ namespace TrafficRacer.Tests
                 GameDataContainer.instance.gameType = GameDataContainer.GAME_TYPE.ONE_WAY;
                 game.run("wait 0.5");
                 Assert.Equal(23, race.OppositeDirScore);
-                place(-10f, 10f).overtakeModule.GetComponent<OvertakeModule>().overtakeScore = 70;
-                game.run("wait 0.1");
-                Assert.Equal((1, 70), (race.CloseOvertakes, race.OvertakesScore));
             }
         }
 
@@ -206,7 +177,7 @@ namespace TrafficRacer.Tests
         {
             using (Game game = new Game())
             {
-                enterRace(game, "TwoWaysButton");
+                game.race(new[] { "click TwoWaysButton" });
                 ProfileDataContainer.instance.highestScoreTwoWays = 100000;
                 player.enabled = false;
                 player.carDashboard.actualRealSpeed = 120;

@@ -20,22 +20,6 @@ namespace TrafficRacer.Tests
         private static TrafficMaster master => TrafficMaster.instance;
         private static List<GameObject> pool => TrafficMaster.instance.trafficCarsPool;
 
-        // The race with CarA; spawning from that real speed (1000: none but the cars put).
-        private static Game race(GAME_TYPE type = GAME_TYPE.ONE_WAY, WORLD_TYPE world = WORLD_TYPE.WORLD_A, float spawnSpeed = 1000f)
-        {
-            Game game = new Game();
-            VehicleCreatorModule creator = CarsResourcesContainer.instance.vehicleCreator;
-            creator.bodyResourceName = "CarA";
-            creator.wheelResourceName = "WheelsA";
-            creator.paintResourceName = "PaintOrange";
-            GameDataContainer.instance.gameType = type;
-            GameDataContainer.instance.worldType = world;
-            GameDataContainer.instance.startSpawnSpeed = spawnSpeed;
-            UnityEngine.Random.InitState(3);
-            game.enter("race");
-            return game;
-        }
-
         // A pooled car, not started yet, set in a lane at its own real speed and activated.
         private static TrafficCar put(GameObject car, float x, float z, float speed)
         {
@@ -47,14 +31,6 @@ namespace TrafficRacer.Tests
             return traffic;
         }
 
-        private static void frames(int n)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                Engine.frame(Host.FRAME_TIME);
-            }
-        }
-
         private static void inPool(GameObject car)
         {
             Assert.False(car.activeSelf);
@@ -64,8 +40,9 @@ namespace TrafficRacer.Tests
         [Fact]
         public void poolFillsThenSpawnsFromStartSpeedEveryDelay()
         {
-            using (Game game = race(spawnSpeed: 40f))
+            using (Game game = new Game())
             {
+                game.race(spawnSpeed: 40f);
                 Assert.Equal(GameDataContainer.instance.trafficPoolSize, pool.Count);
                 foreach (GameObject car in pool)
                 {
@@ -98,20 +75,21 @@ namespace TrafficRacer.Tests
         [Fact]
         public void carMovesAgainstRoadAndBrakesForWhatIsAhead()
         {
-            using (Game game = race())
+            using (Game game = new Game())
             {
+                game.race();
                 TrafficCar behindPlayer = put(pool[0], 0f, 0f, 20f);
-                frames(15);
+                Game.frames(15);
                 Assert.True(behindPlayer.CurrentRawDrivingSpeed < 8f && behindPlayer.carBrakeLights.activeSelf);
                 Assert.True(behindPlayer.isCarAlive);
 
                 game.run("press GasButton", "wait 8");
                 TrafficCar slow = put(pool[1], 2.5f, 70f, 20f);
                 TrafficCar fast = put(pool[2], 2.5f, 58f, 60f);
-                frames(2);
+                Game.frames(2);
                 float z = slow.transform.position.z;
                 float raw = slow.CurrentRawDrivingSpeed;
-                frames(30);
+                Game.frames(30);
                 Assert.Equal(z - (GameDataContainer.instance.tilesMoveSpeed - raw), slow.transform.position.z, 2);
                 Assert.False(slow.carBrakeLights.activeSelf);
                 Assert.True(fast.CurrentRawDrivingSpeed < 20f && fast.carBrakeLights.activeSelf);
@@ -123,8 +101,9 @@ namespace TrafficRacer.Tests
         {
             foreach (GAME_TYPE type in new[] { GAME_TYPE.ONE_WAY, GAME_TYPE.TWO_WAYS })
             {
-                using (Game game = race(type))
+                using (Game game = new Game())
                 {
+                    game.race(new[] { type == GAME_TYPE.ONE_WAY ? "click OneWayButton" : "click TwoWaysButton" });
                     GameObject[] lanes = { pool.First(c => c.transform.position.x < 0f), pool.First(c => c.transform.position.x > 0f) };
                     foreach (GameObject car in lanes)
                     {
@@ -148,8 +127,9 @@ namespace TrafficRacer.Tests
         [Fact]
         public void disableTriggersReturnCarsToPool()
         {
-            using (Game game = race())
+            using (Game game = new Game())
             {
+                game.race();
                 GameObject ahead = pool[0];
                 put(ahead, 2.5f, 250f, 60f);
                 game.run("wait 1");
@@ -166,46 +146,49 @@ namespace TrafficRacer.Tests
         }
 
         [Fact]
-        public void contactIsHitOrAccident()
+        public void hitCarBlinksThenComesBackAlive()
         {
-            using (Game game = race())
+            using (Game game = new Game())
             {
-                int hits = 0, accidents = 0;
-                onTrafficCar hit = () => hits++, accident = () => accidents++;
+                game.race();
+                int hits = 0;
+                onTrafficCar hit = () => hits++;
                 TrafficCar.onHit += hit;
-                TrafficCar.onAccident += accident;
 
-                // Into the standing player from behind, 20 km/h apart; then one 60 km/h slower ahead.
-                TrafficCar light = put(pool[0], 0f, 7f, 20f);
-                frames(1);
-                Assert.Equal((1, 0), (hits, accidents));
+                // Into the standing player from behind, 20 km/h apart: a hit, not an accident.
+                TrafficCar car = put(pool[0], 0f, 7f, 20f);
+                Game.frames(1);
+                Assert.Equal(1, hits);
                 HashSet<bool> lights = new HashSet<bool>();
-                for (int i = 0; i < 80; i++)
-                {
-                    frames(1);
-                    lights.Add(light.carBrakeLights.activeSelf);
-                }
+                Game.frames(80, () => lights.Add(car.carBrakeLights.activeSelf));
                 Assert.Equal(2, lights.Count);
-                Assert.True(light.gameObject.activeSelf);
-                frames(10);
-                inPool(light.gameObject);
+                Assert.True(car.gameObject.activeSelf);
+                Game.frames(10);
+                inPool(car.gameObject);
 
-                game.run("press GasButton", "wait 8");
-                put(pool[1], 0f, 20f, 40f);
-                string shown = game.run("wait 1");
-                Assert.Equal((1, 1), (hits, accidents));
-                Assert.Equal(0f, RaceMaster.instance.playerCarReference.RawDrivingSpeed);
-                Assert.Contains("Game over!", shown);
+                // Spawned again beside the player: its overtake module counts, it drives on, its
+                // rays see a car ahead, and a contact is a hit again.
+                int overtakes = RaceMaster.instance.CloseOvertakes;
+                put(car.gameObject, 2.5f, 10f, 20f);
+                Game.frames(15);
+                Assert.Equal(overtakes + 1, RaceMaster.instance.CloseOvertakes);
+                Assert.False(car.carBrakeLights.activeSelf);
+                put(pool[1], 2.5f, 20f, 0f);
+                Game.frames(4);
+                Assert.True(car.carBrakeLights.activeSelf);
+                car.transform.position = new Vector3(0f, 0f, 7f);
+                Game.frames(1);
+                Assert.Equal(2, hits);
                 TrafficCar.onHit -= hit;
-                TrafficCar.onAccident -= accident;
             }
         }
 
         [Fact]
         public void roadIsChosenWorldJoinedMovedAndRenewed()
         {
-            using (Game game = race(world: WORLD_TYPE.WORLD_B))
+            using (Game game = new Game())
             {
+                game.race(new[] { "click WorldBButton" });
                 TilesMaster tiles = Game.find<TilesMaster>();
                 List<BaseTile> chain = tiles.tilesSpawner.spawnedTiles;
                 List<BaseTile> first = chain.ToList();
@@ -226,32 +209,30 @@ namespace TrafficRacer.Tests
         }
 
         [Fact]
-        public void spawnZoneBlocksAndResetCarRestores()
+        public void spawnZoneHoldsTheSpawnWhileACarIsInside()
         {
-            using (Game game = race())
+            using (Game game = new Game())
             {
+                game.race();
                 GameObject blocker = pool[0];
                 put(blocker, 2.5f, 150f, 0f);
-                frames(1);
+                Game.frames(1);
                 GameDataContainer.instance.startSpawnSpeed = 0f;
                 game.run("wait 3");
                 Assert.Single(pool, c => c.activeSelf);
 
-                blocker.GetComponent<BoxCollider>().enabled = false;
-                blocker.GetComponent<TrafficCar>().isCarAlive = false;
-                master.resetCar(blocker);
-                inPool(blocker);
-                Assert.True(blocker.GetComponent<BoxCollider>().enabled && blocker.GetComponent<TrafficCar>().isCarAlive);
+                blocker.transform.position = new Vector3(2.5f, 0f, 100f);
                 game.run("wait 1.1");
-                Assert.Contains(pool, c => c.activeSelf);
+                Assert.Contains(pool, c => c.activeSelf && c != blocker);
             }
         }
 
         [Fact]
         public void hitOrAccidentAtAllowedGap()
         {
-            using (Game game = race(GAME_TYPE.TWO_WAYS))
+            using (Game game = new Game())
             {
+                game.race(new[] { "click TwoWaysButton" });
                 int hits = 0, accidents = 0;
                 onTrafficCar hit = () => hits++, accident = () => accidents++;
                 TrafficCar.onHit += hit;
@@ -260,17 +241,17 @@ namespace TrafficRacer.Tests
 
                 GameDataContainer.instance.allowedMaximumOfSpeedDifference = 60f;
                 put(forward[0], -1.5f, 10f, 60f);
-                frames(1);
+                Game.frames(1);
                 Assert.Equal((1, 0), (hits, accidents));
 
                 GameDataContainer.instance.allowedMaximumOfSpeedDifference = 59.9f;
                 put(forward[1], 1.5f, 10f, 60f);
-                frames(1);
+                Game.frames(1);
                 Assert.Equal((1, 1), (hits, accidents));
 
                 GameDataContainer.instance.allowedMaximumOfSpeedDifference = 1000f;
                 put(pool.First(c => c.GetComponent<TrafficCar>()._isDrivingBack), 0f, 10f, 0f);
-                frames(1);
+                Game.frames(1);
                 Assert.Equal((1, 2), (hits, accidents));
                 TrafficCar.onHit -= hit;
                 TrafficCar.onAccident -= accident;

@@ -163,7 +163,7 @@ namespace TrafficRacer.Example
         {
             GarageCar car = Kit.add<GarageCar>(name, prefabs);
             car.partsParentTransform = Kit.obj("Parts", car.transform).transform;
-            car.bodyMeshObject = Kit.add<MeshRenderer>("Body", car.partsParentTransform);
+            car.bodyMeshObject = Kit.add<MeshRenderer>(name + "Body", car.partsParentTransform);
             car.bodyMeshObject.material.name = "BodyPaint";
             car.wheelsAnchors = new WheelsAnchors();
             car.wheelsAnchors.anchorFL = Kit.obj("AnchorFL", car.transform, new Vector3(-0.8f, 0.35f, 1.3f)).transform;
@@ -181,6 +181,7 @@ namespace TrafficRacer.Example
         {
             WheelDataSlot slot = new WheelDataSlot();
             slot.wheelObject.garageWheelPrefab = Kit.add<GarageWheel>(name, prefabs);
+            Kit.add<MeshRenderer>(name, slot.wheelObject.garageWheelPrefab.transform);
             slot.wheelObject.wheelIconSprite = Kit.sprite(name + "Icon");
             slot.wheelSpecs = specs;
             return slot;
@@ -196,7 +197,7 @@ namespace TrafficRacer.Example
         }
 
         // A traffic car: its body, trigger box and rigidbody on the traffic layer, lights, the
-        // overtake module beside it, wheels.
+        // overtake module beside it with a kinematic rigidbody of its own (not part of the car's body), wheels.
         private static TrafficCar trafficCar(string name, Transform prefabs, float drivingSpeed)
         {
             GameObject car = Kit.obj(name, prefabs);
@@ -210,12 +211,13 @@ namespace TrafficRacer.Example
             traffic.drivingSpeed = drivingSpeed;
             traffic.isDrivingSpeedRandom = true;
             traffic.meshesRootObject = Kit.obj("Meshes", car.transform);
-            traffic.carBrakeLights = Kit.obj("BrakeLights", car.transform);
-            traffic.carLeftTurnLight = Kit.obj("LeftTurnLight", car.transform);
-            traffic.carRightTurnLight = Kit.obj("RightTurnLight", car.transform);
+            traffic.carBrakeLights = Kit.add<MeshRenderer>("BrakeLights", car.transform).gameObject;
+            traffic.carLeftTurnLight = Kit.add<MeshRenderer>("LeftTurnLight", car.transform).gameObject;
+            traffic.carRightTurnLight = Kit.add<MeshRenderer>("RightTurnLight", car.transform).gameObject;
 
             traffic.overtakeModule = Kit.obj("OvertakeModule", car.transform);
             Kit.box(traffic.overtakeModule, new Vector3(0f, 0.75f, 0f), new Vector3(9f, 1.5f, 4.4f), true);
+            traffic.overtakeModule.AddComponent<Rigidbody>().isKinematic = true;
             traffic.overtakeModule.AddComponent<OvertakeModule>();
 
             foreach (Vector3 position in new Vector3[] { new Vector3(-0.8f, 0.35f, 1.4f), new Vector3(0.8f, 0.35f, 1.4f), new Vector3(-0.8f, 0.35f, -1.4f), new Vector3(0.8f, 0.35f, -1.4f) })

@@ -13,7 +13,13 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
 
-        public float volume { get; set; } = 1f;
+        private float _volume = 1f;
+
+        public float volume
+        {
+            get { return _volume; }
+            set { _volume = Math.Clamp(value, 0f, 1f); }
+        }
 
         public float pitch { get; set; } = 1f;
 

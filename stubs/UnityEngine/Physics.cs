@@ -103,6 +103,8 @@ namespace UnityEngine
     {
         public bool useGravity { get; set; } = true;
 
+        public bool isKinematic { get; set; }
+
         public RigidbodyConstraints constraints { get; set; }
 
         public Vector3 velocity { get; }
@@ -238,9 +240,21 @@ namespace UnityEngine
             }
         }
 
+        // As the engine sends it: to a trigger collider's object and its Rigidbody's, and to the
+        // Rigidbody (or, with none, the object) of a collider that is not a trigger; once a behaviour.
         static void tell(Collider self, string message, Collider other)
         {
-            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+            Rigidbody body = self.attachedRigidbody;
+            List<GameObject> targets = new List<GameObject>();
+            if (self.isTrigger || body is null)
+            {
+                targets.Add(self.gameObject);
+            }
+            if (!(body is null) && !targets.Contains(body.gameObject))
+            {
+                targets.Add(body.gameObject);
+            }
+            foreach (MonoBehaviour b in targets.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
             {
                 if (!b.destroyed)
                 {
