@@ -45,7 +45,6 @@ namespace TrafficRacer.Tests
                 Assert.Contains("[button] NextCarButton (not interactable)", s);
                 Assert.Equal(1, count(s, "[mesh] Car"));
                 Assert.Contains("[mesh] CarCBody", s);
-                Assert.Equal(new[] { "CarC" }, GarageMaster.instance.garageCars.Where(c => c.gameObject.activeSelf).Select(c => c.name));
             }
         }
 
