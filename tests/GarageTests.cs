@@ -104,6 +104,11 @@ namespace TrafficRacer.Tests
                 Assert.Contains("BrakingBarValue: 30", s);
                 Assert.DoesNotContain("[sound] Upgrade", s);
                 Assert.Equal(30, cash);
+
+                // another car's speed is not full: its price shows again
+                s = game.run("click NextCarButton", "wait 1", "show");
+                Assert.DoesNotContain("UpgradeFullImage", s);
+                Assert.Equal(3, count(s, "UpgradePrice"));
             }
         }
 

@@ -1,6 +1,10 @@
+using System.IO;
+using System.Runtime.Serialization;
+using Assets.Source.DataControl.Components;
 using Assets.Source.DataControl.GameData;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.VehiclesData;
+using TrafficRacerUtility;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +35,27 @@ namespace TrafficRacer.Tests
                 Assert.Equal(200, ProfileDataContainer.instance.cash);
                 Assert.True(CarsResourcesContainer.instance.carsDataSlots[1].carSpecs.isUnlocked);
                 Assert.Equal(GameDataContainer.GAME_TYPE.TWO_WAYS, GameDataContainer.instance.gameType);
+            }
+
+            // a profile file replaced by another program's data: its type is not created, the profile starts anew
+            DataSerializer.WriteToBinaryFile(Path.Combine(save, Constants.PPATH_PROFILE_DATA), new OtherData());
+            using (Game game = new Game(save))
+            {
+                Assert.False(OtherData.made);
+                Assert.Equal(1000, ProfileDataContainer.instance.cash);
+                Assert.True(CarsResourcesContainer.instance.carsDataSlots[1].carSpecs.isUnlocked);
+            }
+        }
+
+        [System.Serializable]
+        public class OtherData
+        {
+            public static bool made;
+
+            [OnDeserializing]
+            private void reading(StreamingContext context)
+            {
+                made = true;
             }
         }
     }

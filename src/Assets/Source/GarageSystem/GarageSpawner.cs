@@ -119,7 +119,7 @@ namespace Assets.Source.GarageSystem
                     garageWheelFR = cloneObjectFR.GetComponent<GarageWheel>();
                     garageWheelFR.isUnlocked = resources[i].wheelSpecs.isUnlocked;
 
-                    cloneObjectFR.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorFL.localScale;
+                    cloneObjectFR.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorFR.localScale;
                     cloneObjectFR.gameObject.transform.parent = garageCar.wheelsAnchors.anchorFR;
 
                     garageCar.wheelsFR.Add(cloneObjectFR.gameObject);
@@ -144,7 +144,7 @@ namespace Assets.Source.GarageSystem
                     garageWheelRL = cloneObjectRL.GetComponent<GarageWheel>();
                     garageWheelRL.isUnlocked = resources[i].wheelSpecs.isUnlocked;
 
-                    cloneObjectRL.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorFL.localScale;
+                    cloneObjectRL.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorRL.localScale;
                     cloneObjectRL.gameObject.transform.parent = garageCar.wheelsAnchors.anchorRL;
 
                     garageCar.wheelsRL.Add(cloneObjectRL.gameObject);
@@ -169,7 +169,7 @@ namespace Assets.Source.GarageSystem
                     garageWheelRR = cloneObjectRR.GetComponent<GarageWheel>();
                     garageWheelRR.isUnlocked = resources[i].wheelSpecs.isUnlocked;
 
-                    cloneObjectRR.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorFL.localScale;
+                    cloneObjectRR.gameObject.transform.localScale = garageCar.wheelsAnchors.anchorRR.localScale;
                     cloneObjectRR.gameObject.transform.parent = garageCar.wheelsAnchors.anchorRR;
 
                     garageCar.wheelsRR.Add(cloneObjectRR.gameObject);

@@ -18,9 +18,11 @@ namespace Assets.Source.Loading
 		public float rotationSpeed = 30f;
 
 		private bool isLoadingShown = true;
+		private float duration;
 
 		public void Start()
 		{
+			duration = loadingScreenDuration;
 			showLoading(true);
 		}
 
@@ -63,7 +65,7 @@ namespace Assets.Source.Loading
 			if(loadingScreenDuration <= 0f)
 			{
 				isLoadingShown = false;
-				loadingScreenDuration = 3f;
+				loadingScreenDuration = duration;
 			}
 		}
 

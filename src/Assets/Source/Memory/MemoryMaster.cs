@@ -39,7 +39,7 @@ namespace Assets.Source.Memory
                 fpsText.color = Color.green;
             }
 
-            if (fps<30 && fps>25)
+            if (fps<=30 && fps>25)
             {
                 if (fpsText.color != Color.yellow)
                 {

@@ -158,6 +158,7 @@ namespace Assets.Source.UI
             else if (speedUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.activeSelf)
             {
                 speedUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.SetActive(false);
+                speedUpgradeButton.GetComponent<UpgradeButton>().upgradePrice.gameObject.SetActive(true);
             }
 
             if (isHandlingUpgradeFull)
@@ -174,6 +175,7 @@ namespace Assets.Source.UI
             else if (handlingUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.activeSelf)
             {
                 handlingUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.SetActive(false);
+                handlingUpgradeButton.GetComponent<UpgradeButton>().upgradePrice.gameObject.SetActive(true);
             }
 
             if (isBrakingUpgradeFull)
@@ -190,6 +192,7 @@ namespace Assets.Source.UI
             else if (brakingUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.activeSelf)
             {
                 brakingUpgradeButton.GetComponent<UpgradeButton>().upgradeFullImage.gameObject.SetActive(false);
+                brakingUpgradeButton.GetComponent<UpgradeButton>().upgradePrice.gameObject.SetActive(true);
             }
         }
 
