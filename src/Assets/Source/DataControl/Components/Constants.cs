@@ -9,19 +9,19 @@ namespace Assets.Source.DataControl.Components
 {
     public static class Constants
     {
-        public const int LAYER_PLAYER_MASK = 1 << 10;
+        public const int LAYER_PLAYER_MASK = 1 << LAYER_PLAYER_NUM;
         public const int LAYER_PLAYER_NUM = 10;
 
         public const int LAYER_WALL_MASK = 1 << 9;
 
         public const int LAYER_ROAD_MASK = 1 << 8;
 
-        public const int LAYER_TRAFFIC_MASK = 1 << 13;
+        public const int LAYER_TRAFFIC_MASK = 1 << LAYER_TRAFFIC_NUM;
         public const int LAYER_TRAFFIC_NUM = 13;
 
         public const int LAYER_SPAWN_ZONE_NUM = 15;
 
-        public const int LAYER_OPP_DIR_MASK = 1 << 16;
+        public const int LAYER_OPP_DIR_MASK = 1 << LAYER_OPP_DIR_NUM;
         public const int LAYER_OPP_DIR_NUM = 16;
 
         public const int LAYER_CHANGE_LANE_NUM = 17;
@@ -45,6 +45,6 @@ namespace Assets.Source.DataControl.Components
 
         public const float OVERLAP_SPHERE_RADIUS_10 = 10.0f;
         public const float OVERLAP_SPHERE_RADIUS_15 = 15.0f;
-        public const int COLLISION_LAYER_MASK = (1 << 10) + (1 << 13);
+        public const int COLLISION_LAYER_MASK = LAYER_PLAYER_MASK + LAYER_TRAFFIC_MASK;
     }
 }
