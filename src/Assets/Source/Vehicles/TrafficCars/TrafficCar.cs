@@ -93,10 +93,10 @@ namespace Assets.Source.Vehicles.TrafficCars
         private float _movingPosValue;
         private float _tileMoveSpeed;
         /// <summary>
-        /// Despite the name, this holds the raw starting speed after any random factor;
-        /// acceleration stops once the speed is above it.
+        /// This holds the raw starting speed after any random factor; acceleration stops once the
+        /// speed is above it.
         /// </summary>
-        private float _initialRealDrivingSpeed;
+        private float _initialRawDrivingSpeed;
 
         /// <summary>
         /// setSpawnReference sets this; it flips the movement sign, the rotation, the ray
@@ -121,7 +121,7 @@ namespace Assets.Source.Vehicles.TrafficCars
         private ushort _counterMax = 2;
 
         /// <summary>
-        /// This holds the player's raw speed on the same times-2.5 scale as drivingSpeed, so
+        /// This holds the player's raw speed on the same scale as drivingSpeed, so
         /// handlePlayerCollision can subtract the two.
         /// </summary>
         private float _playerSpeed;
@@ -178,17 +178,17 @@ namespace Assets.Source.Vehicles.TrafficCars
 
                 this.updateCarLights();
                 this.updateSideValues();
-                this.limitiedUpdate();
+                this.limitedUpdate();
             }
         }
 
         /// <summary>
-        /// The car's collider is a trigger, so contacts arrive here, and the parameter can be any
-        /// collider, not only the player.
+        /// The car's collider is a trigger, so contacts arrive here, from any collider, not only
+        /// the player.
         /// </summary>
-        public void OnTriggerEnter(Collider player)
+        public void OnTriggerEnter(Collider other)
         {
-            this.handlePlayerCollision(player);
+            this.handlePlayerCollision(other);
         }
 
         public void OnDrawGizmos()
@@ -239,7 +239,7 @@ namespace Assets.Source.Vehicles.TrafficCars
 
             // The value is stored after the random factor, so the car recovers toward its own
             // randomized speed and not the inspector value.
-            _initialRealDrivingSpeed = CurrentRawDrivingSpeed;
+            _initialRawDrivingSpeed = CurrentRawDrivingSpeed;
 
             carLeftTurnLight.SetActive(false);
             carRightTurnLight.SetActive(false);
@@ -277,7 +277,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                 _translationDirection.z = -_movingPosValue * Time.deltaTime;
                 cTransform.Translate(_translationDirection, Space.World);
 
-                this.drivingSpeed = _currentRawDrivingSpeed * 2.5f;
+                this.drivingSpeed = _currentRawDrivingSpeed * GameDataContainer.instance.rawToRealSpeedMultiplier;
                 // The rotation is forced every frame, to zero for forward cars and to a yaw of 180
                 // degrees for back-driving ones.
                 cTransform.rotation = Quaternion.Euler(Vector3.zero);
@@ -294,12 +294,12 @@ namespace Assets.Source.Vehicles.TrafficCars
                 _translationDirection.z = -_movingPosValue * Time.deltaTime;
                 cTransform.Translate(_translationDirection, Space.World);
 
-                this.drivingSpeed = _currentRawDrivingSpeed * 2.5f;
+                this.drivingSpeed = _currentRawDrivingSpeed * GameDataContainer.instance.rawToRealSpeedMultiplier;
                 cTransform.rotation = Quaternion.Euler(_backDriveRotationDir);
             }
         }
 
-        private void limitiedUpdate()
+        private void limitedUpdate()
         {
             if (this.isCarAlive)
             {
@@ -335,7 +335,7 @@ namespace Assets.Source.Vehicles.TrafficCars
             {
                 this._isBraking = true;
             }
-            if (_isObstacleBehind && value <= _initialRealDrivingSpeed)
+            if (_isObstacleBehind && value <= _initialRawDrivingSpeed)
             {
                 this._isBraking = false;
             }
@@ -347,7 +347,7 @@ namespace Assets.Source.Vehicles.TrafficCars
             {
                 value -= Time.deltaTime * brakingIntensity;
             }
-            if (!_isBraking && value <= _initialRealDrivingSpeed)
+            if (!_isBraking && value <= _initialRawDrivingSpeed)
             {
                 value += Time.deltaTime * accelIntensity;
             }
@@ -380,7 +380,7 @@ namespace Assets.Source.Vehicles.TrafficCars
 
         private void updateSideValues()
         {
-            _playerSpeed = playerCarReference.RawDrivingSpeed * 2.5f;
+            _playerSpeed = playerCarReference.RawDrivingSpeed * GameDataContainer.instance.rawToRealSpeedMultiplier;
         }
 
         private void detectObstacles()
@@ -533,9 +533,7 @@ namespace Assets.Source.Vehicles.TrafficCars
         /// </summary>
         private bool isSurroundingClearCheck()
         {
-            int _collisionLayerMask = Constants.COLLISION_LAYER_MASK;
-
-            inRange = Physics.OverlapSphere(cTransform.position, Constants.OVERLAP_SPHERE_RADIUS_15, _collisionLayerMask);
+            inRange = Physics.OverlapSphere(cTransform.position, Constants.OVERLAP_SPHERE_RADIUS_15, Constants.COLLISION_LAYER_MASK);
 
             if (inRange.Length == 1)
             {
@@ -548,7 +546,7 @@ namespace Assets.Source.Vehicles.TrafficCars
             }
             else if (inRange.Length > 1)
             {
-                return false; ;
+                return false;
             }
             return true;
         }
