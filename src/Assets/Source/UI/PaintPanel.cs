@@ -72,15 +72,15 @@ namespace Assets.Source.UI
 
         public override void spawnSlotButtons()
         {
-            byte cash;
+            byte paintIndex;
 
             for (int i = 0; i < paintSlotsObjects.Length; i++)
             {
-                cash = (byte)i;
-                GameObject button = (GameObject)Instantiate(slotButton, Vector3.zero, Quaternion.identity);
+                paintIndex = (byte)i;
+                GameObject button = Instantiate(slotButton, Vector3.zero, Quaternion.identity);
                 button.name = "PaintSlotButton";
                 button.transform.SetParent(panel.transform, false);
-                button.GetComponent<PaintButton>().initializeButton(cash);
+                button.GetComponent<PaintButton>().initializeButton(paintIndex);
                 addButtons(button.GetComponent<Button>(), button.GetComponent<PaintButton>());
             }
         }

@@ -78,30 +78,30 @@ namespace Assets.Source.UI
         public override void spawnSlotButtons()
         {
             //instantiate prefabs
-            GameObject button = (GameObject)Instantiate(slotButton, Vector3.zero, Quaternion.identity);
-            button.name = "SpeedUpgradeButton";
-            button.transform.SetParent(panel.transform, false);
-            button.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.SPEED);
-            addButtons(button.GetComponent<Button>());
+            GameObject speedButton = Instantiate(slotButton, Vector3.zero, Quaternion.identity);
+            speedButton.name = "SpeedUpgradeButton";
+            speedButton.transform.SetParent(panel.transform, false);
+            speedButton.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.SPEED);
+            addButtons(speedButton.GetComponent<Button>());
 
-            speedUpgradeButton = button.GetComponent<Button>();
-            speedPriceText = button.GetComponent<UpgradeButton>().upgradePrice;
+            speedUpgradeButton = speedButton.GetComponent<Button>();
+            speedPriceText = speedButton.GetComponent<UpgradeButton>().upgradePrice;
 
-            GameObject button1 = (GameObject)Instantiate(slotButton, Vector3.zero, Quaternion.identity);
-            button1.name = "HandlingUpgradeButton";
-            button1.transform.SetParent(panel.transform, false);
-            button1.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.HANDLING);
-            addButtons(button1.GetComponent<Button>());
-            handlingUpgradeButton = button1.GetComponent<Button>();
-            handlingPriceText = button1.GetComponent<UpgradeButton>().upgradePrice;
+            GameObject handlingButton = Instantiate(slotButton, Vector3.zero, Quaternion.identity);
+            handlingButton.name = "HandlingUpgradeButton";
+            handlingButton.transform.SetParent(panel.transform, false);
+            handlingButton.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.HANDLING);
+            addButtons(handlingButton.GetComponent<Button>());
+            handlingUpgradeButton = handlingButton.GetComponent<Button>();
+            handlingPriceText = handlingButton.GetComponent<UpgradeButton>().upgradePrice;
 
-            GameObject button2 = (GameObject)Instantiate(slotButton, Vector3.zero, Quaternion.identity);
-            button2.name = "BrakingUpgradeButton";
-            button2.transform.SetParent(panel.transform, false);
-            button2.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.BRAKING);
-            addButtons(button2.GetComponent<Button>());
-            brakingUpgradeButton = button2.GetComponent<Button>();
-            brakingPriceText = button2.GetComponent<UpgradeButton>().upgradePrice;
+            GameObject brakingButton = Instantiate(slotButton, Vector3.zero, Quaternion.identity);
+            brakingButton.name = "BrakingUpgradeButton";
+            brakingButton.transform.SetParent(panel.transform, false);
+            brakingButton.GetComponent<UpgradeButton>().initializeButton(UpgradeButton.UPGRADE_TYPE.BRAKING);
+            addButtons(brakingButton.GetComponent<Button>());
+            brakingUpgradeButton = brakingButton.GetComponent<Button>();
+            brakingPriceText = brakingButton.GetComponent<UpgradeButton>().upgradePrice;
         }
 
         private void addButtons(Button button)

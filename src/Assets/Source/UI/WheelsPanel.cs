@@ -66,7 +66,7 @@ namespace Assets.Source.UI {
             for(int i = 0; i < wheelsSlotsObjects.Length; i++) {
                 spawnNumber = (byte)i;
 
-                GameObject gObj = GameObject.Instantiate(slotButton, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject gObj = GameObject.Instantiate(slotButton, Vector3.zero, Quaternion.identity);
                 gObj.name = "WheelSlotButton";
                 gObj.transform.SetParent(panel.transform, false);
                 gObj.GetComponent<WheelButton>().initializeButton(spawnNumber);

@@ -32,7 +32,7 @@ namespace Assets.Source.UI.Master
 
 		public void Awake()
 		{
-			initializeObejcts();
+			initializeObjects();
 		}
 
 		public void Start()
@@ -40,7 +40,7 @@ namespace Assets.Source.UI.Master
 			loadPanels();
 		}
 
-		private void initializeObejcts()
+		private void initializeObjects()
 		{
 			if (panels.Count == 0)
 			{
