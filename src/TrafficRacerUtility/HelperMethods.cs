@@ -8,10 +8,10 @@ namespace TrafficRacerUtility {
         }
 
         public static int getRandomSign() {
-            float signSeter = Random.Range(-10f, 10f);
-            if(signSeter > 0) {
+            float signSetter = Random.Range(-10f, 10f);
+            if(signSetter > 0) {
                 return 1;
-            } else if(signSeter < 0) {
+            } else if(signSetter < 0) {
                 return -1;
             } else {
                 return -1;

@@ -104,7 +104,7 @@ namespace Assets.Source.GarageSystem
             createCars();
             createRotator();
             createPaints();
-            initialzeCounter();
+            initializeCounter();
         }
         public void Update()
         {
@@ -143,7 +143,7 @@ namespace Assets.Source.GarageSystem
         {
             gameObject.AddComponent<GarageRotator>();
         }
-        private void initialzeCounter()
+        private void initializeCounter()
         {
             counter = counterMax;
         }

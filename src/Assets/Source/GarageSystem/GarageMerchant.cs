@@ -17,7 +17,7 @@ namespace Assets.Source.GarageSystem
 
         private ushort _speedUpgradePrice;
         private ushort _handlingUpgradePrice;
-        private ushort _brakingingUpgradePrice;
+        private ushort _brakingUpgradePrice;
 
         private object[] buyRequestData;
         private ushort objectPrice;
@@ -41,8 +41,8 @@ namespace Assets.Source.GarageSystem
         }
         public ushort BrakingUpgradePrice
         {
-            get { return _brakingingUpgradePrice; }
-            private set { _brakingingUpgradePrice = value; }
+            get { return _brakingUpgradePrice; }
+            private set { _brakingUpgradePrice = value; }
         }
         #endregion
 

@@ -26,7 +26,7 @@ namespace Assets.Source.Game.Race
 
 		// varible containers
 		private WheelsAnchors wheelsAnchors;
-		private MeshRenderer playerCarMeshFilter;
+		private MeshRenderer playerCarMeshRenderer;
 		private Transform partsParent;
 		private List<Transform> wheelsTransforms = new List<Transform>();
 		private WheelObject wheelObjFL;
@@ -78,7 +78,7 @@ namespace Assets.Source.Game.Race
 			vehicle.carPhysics.forwardTiltAmount = GameDataContainer.instance.forwardTiltAmount;
 			vehicle.carPhysics.sideTiltAmount = GameDataContainer.instance.sideTiltAmount;
 			vehicle.carBody.vehicleBodyTransform = partsParent;
-			vehicle.carBody.vehicleMesh = playerCarMeshFilter;
+			vehicle.carBody.vehicleMesh = playerCarMeshRenderer;
 			vehicle.carBody.paintColor = playerCarPaintColor;
 
 			vehicle.carAudio.engineSource = vehicle.gameObject.AddComponent<AudioSource>();
@@ -103,7 +103,7 @@ namespace Assets.Source.Game.Race
 			GameObject vehicleObj = Instantiate(playerCarBody, spawnPosition, spawnRotation);
 
 			wheelsAnchors = vehicleObj.GetComponent<GarageCar>().wheelsAnchors;
-			playerCarMeshFilter = vehicleObj.GetComponent<GarageCar>().bodyMeshObject;
+			playerCarMeshRenderer = vehicleObj.GetComponent<GarageCar>().bodyMeshObject;
 			partsParent = vehicleObj.GetComponent<GarageCar>().partsParentTransform;
 
 			// remove unusable component

@@ -89,19 +89,19 @@ namespace Assets.Source.Game.Race
 				spawnPointIndex = (byte)UnityEngine.Random.Range(0, spawnPointsCount);
 
 				GameObject carTraffic = TrafficResourcesContainer.instance.trafficCars[trafficIndex].gameObject;
-				GameObject instatiated = null;
+				GameObject instantiated = null;
 				Vector3 spawnPosition = spawnPoints[spawnPointIndex].position;
 				Quaternion spawnRotation = Quaternion.identity;
 
-				instatiated = GameObject.Instantiate(carTraffic, spawnPosition, spawnRotation);
-				instatiated.name += " " + i;
+				instantiated = GameObject.Instantiate(carTraffic, spawnPosition, spawnRotation);
+				instantiated.name += " " + i;
 
-				var trafficCar = instatiated.GetComponent<TrafficCar>();
+				var trafficCar = instantiated.GetComponent<TrafficCar>();
 				trafficCar.setSpawnReference(spawnPoints[spawnPointIndex]);
 
-				instatiated.SetActive(false);
-				instatiated.transform.parent = ContainerMaster.instance.trafficContainer;
-				trafficCarsPool.Add(instatiated);
+				instantiated.SetActive(false);
+				instantiated.transform.parent = ContainerMaster.instance.trafficContainer;
+				trafficCarsPool.Add(instantiated);
 			}
 		}
 
